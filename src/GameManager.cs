@@ -99,9 +99,9 @@ public class GameManager : MonoBehaviour
         StatystykiGracza.instancja.napojenie += przedmiot.napojenie;
         StatystykiGracza.instancja.najedzenie += przedmiot.najedzenie;
 
-        // The cases are lowercase. Sklep adds items named with a capital first letter, so those
-        // names match none of these cases.
-        switch (przedmiot.nazwa)
+        // The cases are lowercase and Sklep names items with a capital first letter, so the name is
+        // compared in lowercase.
+        switch (przedmiot.nazwa.ToLower())
         {
             case "woda":
                 // Removes one unit. The new Przedmiot only names what to remove, and its values

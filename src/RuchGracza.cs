@@ -31,12 +31,10 @@ public class RuchGracza : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // Scales only the local copies. ruchDelta was built in Update, so diagonal speed is
-        // unchanged.
+        // ruchDelta is rebuilt from the unscaled axes, so diagonal speed is limited once per step.
         if (horizontal != 0 && vertical != 0)
         {
-            horizontal *= limitSzybkosci;
-            vertical *= limitSzybkosci;
+            ruchDelta = new Vector3(horizontal, vertical, 0) * limitSzybkosci;
         }
 
         if (Input.GetKey(KeyCode.LeftShift))

@@ -119,10 +119,13 @@ public static class SystemZapisu
 
             if (ekwip != null)
             {
+                // The current items are removed first, so the list ends as the save holds it.
+                foreach (var item in new List<Przedmiot>(Ekwipunek.instancja.WezListePrzedmiotow()))
+                {
+                    Ekwipunek.instancja.UsunPrzedmiot(item);
+                }
                 foreach (var item in ekwip)
                 {
-                    // Loaded items are added to the current list, not swapped in, so loading twice
-                    // stacks counts again.
                     Ekwipunek.instancja.DodajPrzedmiot(item);
                 }
             }

@@ -42,7 +42,7 @@ public class Zegar : MonoBehaviour
     {
         if (miesiac == 1 || miesiac == 3 || miesiac == 5 || miesiac == 7 || miesiac == 8 || miesiac == 10 || miesiac == 12)
         {
-            if (dzien >= 31)
+            if (dzien > 31)
             {
                 miesiac++;
                 dzien = 1;
@@ -51,14 +51,14 @@ public class Zegar : MonoBehaviour
         }
         else if (miesiac == 4 || miesiac == 6 || miesiac == 9 || miesiac == 11)
         {
-            if (dzien >= 30)
+            if (dzien > 30)
             {
                 miesiac++;
                 dzien = 1;
                 AktualizujCzas();
             }
         }
-        else if (miesiac == 2)
+        else if (miesiac == 2 && dzien > 28)
         {
             miesiac++;
             dzien = 1;
