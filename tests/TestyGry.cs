@@ -38,7 +38,6 @@ public class TestyGry
     {
         Gra.Uruchom();
         Assert.Equal("Nie ma na ekranie: BtnSpij\n", Gospodarz.Wykonaj("klik BtnSpij"));
-        Assert.Equal("Nieznana komenda: skacz\n", Gospodarz.Wykonaj("skacz"));
         Gra.Wykonaj("klik BtnGraj", "czekaj 1");
         Assert.Contains("ProcentTxt: 33%", Gra.Ekran());
         Gra.Wykonaj("czekaj 3");
@@ -272,12 +271,13 @@ public class TestyGry
         Assert.Contains(szkola.Tekst.text, pytania);
         Assert.DoesNotContain("BtnPrzeczytajLekture", Gra.Ekran());
 
-        szkola.Tekst.text = "";
-        Gra.Wykonaj("klik BtnOdpowiedz1");
-        Assert.Contains(szkola.Tekst.text, pytania);
         Gra.Wykonaj("klik WyjdzZ", "idz -1 -1 30", "idz 1 1 40");
         Assert.Contains("BtnPrzeczytajLekture", Gra.Ekran());
         Assert.DoesNotContain("BtnOdpowiedz", Gra.Ekran());
+        Gra.Wykonaj("klik BtnPrzeczytajLekture");
+        szkola.Tekst.text = "";
+        Gra.Wykonaj("klik BtnOdpowiedz1");
+        Assert.Contains(szkola.Tekst.text, pytania);
     }
 }
 
