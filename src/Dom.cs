@@ -26,10 +26,10 @@ public class Dom : MonoBehaviour
             zegar.dzien += 1;
             zegar.godzina = 7;
 
-            // Checked before adding, so health at 95 becomes 105. There is no upper cap.
+            // Capped after adding, so health at 95 becomes 100.
             if (StatystykiGracza.instancja.zycie < 100)
             {
-                StatystykiGracza.instancja.zycie += 10;
+                StatystykiGracza.instancja.zycie = Mathf.Min(StatystykiGracza.instancja.zycie + 10, 100);
             }
             StatystykiGracza.instancja.zmeczenie = 100;
         }

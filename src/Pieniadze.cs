@@ -34,13 +34,12 @@ public class Pieniadze : MonoBehaviour
         int tys = 0;
         if (posiadane >= 1000)
         {
-            tys++;
-            // At 1000 or more the balance itself is set to 0, so cash above that is lost and the
-            // label shows "10".
-            posiadane = 0;
+            tys = (int)(posiadane / 1000);
+            // The thousands go before the rest, padded to three digits; the balance stays as it is.
+            float reszta = posiadane - tys * 1000;
 
-            txtKasa.text = "Kasa: " + tys.ToString() + posiadane.ToString() + "$";
-            txtWportfeluSklep.text = "W portfelu: " + tys.ToString() + posiadane.ToString() + "$";
+            txtKasa.text = "Kasa: " + tys.ToString() + reszta.ToString("000.##") + "$";
+            txtWportfeluSklep.text = "W portfelu: " + tys.ToString() + reszta.ToString("000.##") + "$";
         }
         else
         {

@@ -295,6 +295,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Clamp01(float value) => Math.Clamp(value, 0f, 1f);
+        public static float Min(float a, float b) => Math.Min(a, b);
     }
 
     public static class Random

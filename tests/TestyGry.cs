@@ -161,13 +161,15 @@ public class TestyGry
         Assert.Contains("TxtZarobione: Zarobione: 0.25$", Gra.Ekran());
         Assert.Contains("Status pracownika: Stażysta", Gra.Ekran());
         StatystykiGracza.instancja.wiedza = 8;
+        pieniadze.posiadane += 999;
         Gra.Wykonaj("klik BtnPracuj", "czekaj 1");
-        Assert.Equal(1.75f, pieniadze.posiadane);
+        Assert.Equal(1000.75f, pieniadze.posiadane);
+        Assert.Contains("TxtKasa: Kasa: 1000.75$", Gra.Ekran());
         Assert.Contains("Status pracownika: Kierownik zespołu", Gra.Ekran());
 
         Gra.Wykonaj("klik WyjdzZ", "idz 1 0 30", "idz -1 0 40");
         Assert.Contains("Zarobione: 0$", Gra.Ekran());
-        Assert.Equal(1.75f, pieniadze.posiadane);
+        Assert.Equal(1000.75f, pieniadze.posiadane);
         Gra.Wykonaj("klik BtnZwolnij", "czekaj 1");
         Assert.DoesNotContain("BtnPracuj", Gra.Ekran());
         Assert.Contains("BtnZatrudnij", Gra.Ekran());
