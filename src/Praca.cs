@@ -28,8 +28,7 @@ public class Praca : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles the buttons to match zatrudniony. The names are swapped: ZwolnijSie shows the
-    /// employed layout.
+    /// Toggles the buttons to match zatrudniony.
     /// </summary>
     void Update()
     {
@@ -37,11 +36,11 @@ public class Praca : MonoBehaviour
         {
             if (!zatrudniony)
             {
-                ZatrudnijSie();
+                PokazUkladBezrobotnego();
             }
             else
             {
-                ZwolnijSie();
+                PokazUkladZatrudnionego();
             }
             AktualizujZarobione();
         }
@@ -50,8 +49,7 @@ public class Praca : MonoBehaviour
     public void BtnPracuj()
     {
         // The value passed in is ignored, since Wypracowane always overwrites it from knowledge.
-        float mnoznik = 0;
-        Wypracowane(mnoznik);
+        Wypracowane(0);
     }
 
     void AktualizujZarobione()
@@ -111,7 +109,7 @@ public class Praca : MonoBehaviour
         zatrudniony = false;
     }
 
-    void ZwolnijSie()
+    void PokazUkladZatrudnionego()
     {
         btnZatrudnij.SetActive(false);
         btnZwolnij.SetActive(true);
@@ -119,7 +117,7 @@ public class Praca : MonoBehaviour
         txtZarobione.gameObject.SetActive(true);
         txtKlasaPracownika.gameObject.SetActive(true);
     }
-    void ZatrudnijSie()
+    void PokazUkladBezrobotnego()
     {
         btnZatrudnij.SetActive(true);
         btnZwolnij.SetActive(false);
