@@ -62,7 +62,7 @@ public class Ekwipunek
     {
         if (przedmiot.JestStakowalny())
         {
-            Przedmiot przedmiotWtorzedno = null;
+            Przedmiot znalezionyPrzedmiot = null;
             foreach (Przedmiot przedEq in listaPrzedmiotow)
             {
                 if(przedEq.typPrzedmiotu == przedmiot.typPrzedmiotu)
@@ -70,12 +70,12 @@ public class Ekwipunek
                     // Subtracts the given count from the matching stack; the entry is removed when
                     // it reaches zero or below.
                     przedEq.ilosc -= przedmiot.ilosc;
-                    przedmiotWtorzedno = przedEq;
+                    znalezionyPrzedmiot = przedEq;
                 }
             }
-            if (przedmiotWtorzedno != null && przedmiotWtorzedno.ilosc <= 0)
+            if (znalezionyPrzedmiot != null && znalezionyPrzedmiot.ilosc <= 0)
             {
-                listaPrzedmiotow.Remove(przedmiotWtorzedno);
+                listaPrzedmiotow.Remove(znalezionyPrzedmiot);
             }
         }
         else
