@@ -7,7 +7,7 @@ public class PrzechowywaczDanych : MonoBehaviour
     Pieniadze pieniadze;
     Zegar zegar;
 
-    public UnityEngine.UI.Text infoTxt;
+    public Text infoTxt;
     public StatystykiGracza statystykiGracza;
 
     ZapiszObiekty zapiszObiekty;
