@@ -27,11 +27,11 @@ public class Dom : MonoBehaviour
             zegar.godzina = 7;
 
             // Capped after adding, so health at 95 becomes 100.
-            if (StatystykiGracza.instancja.zycie < 100)
+            if (StatystykiGracza.instancja.zycie < StatystykiGracza.instancja.maxZycie)
             {
-                StatystykiGracza.instancja.zycie = Mathf.Min(StatystykiGracza.instancja.zycie + 10, 100);
+                StatystykiGracza.instancja.zycie = Mathf.Min(StatystykiGracza.instancja.zycie + 10, StatystykiGracza.instancja.maxZycie);
             }
-            StatystykiGracza.instancja.zmeczenie = 100;
+            StatystykiGracza.instancja.zmeczenie = StatystykiGracza.instancja.maxEnergia;
         }
     }
     void AktualizacjaTxt()
